@@ -73,6 +73,6 @@ public class Scene
         Call("Update");
         Call("LateUpdate");
         Light light = spotLight.GetComponent<Light>();
-        return $"{displayTime.text} | {playButton.GetComponent<TextMeshProUGUI>().text} | moon {moon.transform.position} | spot {spotLight.transform.position} range {light.range:F2} angle {light.spotAngle:F2} facing {spotLight.transform.rotation * new Vector3(0f, 0f, 1f)} | sun {directionalLight.transform.position} | camera {mainCamera.transform.position} fov {mainCamera.GetComponent<Camera>().fieldOfView:F2} | earth y {earth.transform.eulerAngles.y:F2}";
+        return $"{displayTime.text} | {playButton.GetComponent<TextMeshProUGUI>().text} | moon {moon.transform.position} | spot {spotLight.transform.position} range {light.range:F2} angle {light.spotAngle:F2} facing {spotLight.transform.rotation * new Vector3(0f, 0f, 1f)} | sun {directionalLight.transform.rotation * new Vector3(0f, 0f, 1f)} | camera {mainCamera.transform.position} fov {mainCamera.GetComponent<Camera>().fieldOfView:F2} | earth y {earth.transform.eulerAngles.y:F2}";
     }
 }

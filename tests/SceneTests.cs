@@ -29,7 +29,7 @@ public class SceneTests
         Near(new Vector3(-61.4485f, 0.348f, 6.572f), scene.moon.transform.position);
         Near(new Vector3(-214.78f, 0f, 22.955f), spot.position);
         Assert.Equal(spot.position.magnitude * 1.2f, spot.GetComponent<Light>().range);
-        Near(new Vector3(0.99f, 0f, -0.11f).normalized, scene.directionalLight.transform.position);
+        Near(new Vector3(-0.99f, 0f, 0.11f).normalized, Facing(scene.directionalLight.transform));
         Assert.Equal("2025-03-14 06:58 UTC", scene.displayTime.text);
         Assert.Equal(placed.Split(" | ")[..5], scene.Frame("slide 2").Split(" | ")[..5]);
     }

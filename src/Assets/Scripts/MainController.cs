@@ -124,7 +124,7 @@ public class MainController : MonoBehaviour
         spotLight.transform.position = tip;
 
         // Mengatur Directional light
-        directionalLight.transform.position = sun.normalized; //position = arah cahaya (jika matahari di kiri, maka cahaya akan datang dari arah kiri). normalized karena direction tidak butuh depth
+        directionalLight.transform.rotation = Quaternion.LookRotation(-sun.normalized); //rotation = arah cahaya (jika matahari di kiri, maka cahaya akan datang dari arah kiri). normalized karena direction tidak butuh depth
 
         // Mengatur Spot Light
         float range = tip.magnitude;
