@@ -153,10 +153,6 @@ namespace UnityEngine
     }
 }
 
-namespace UnityEngine.Serialization
-{
-}
-
 namespace UnityEngine.Events
 {
     public class UnityEvent
