@@ -107,7 +107,7 @@ public class MainController : MonoBehaviour
 
         currentTime = time;
         float floatPointer = time * (coords.Length - 2);
-        int intPointer = (int)(floatPointer);
+        int intPointer = (int)floatPointer;
         int intNextPointer = intPointer + 1;
 
         if (intNextPointer >= coords.Length)
@@ -132,7 +132,7 @@ public class MainController : MonoBehaviour
 
         // Atur Displaytime dan Slider value
         displayTime.SetText(start.AddMinutes(Math.Round(floatPointer, 0)).ToString("yyyy-MM-dd HH:mm") + " UTC"); //"yyyy-MM-dd HH:mm" untuk mengatur format catatan dari html yang memiliki suffix interger sehingga dikonversikan ke bentuk jam
-        slider.GetComponent<Slider>().value = time; 
+        slider.value = time; 
     }
 
     void ChangeData(int index)
