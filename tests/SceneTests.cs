@@ -64,7 +64,7 @@ public class SceneTests
         Camera lens = camera.GetComponent<Camera>();
         scene.Frame("drag 30 -100");
         Assert.Equal(5f, camera.position.magnitude, 0.001f);
-        Near(camera.position.normalized * -1f, Facing(camera));
+        Near(-camera.position.normalized, Facing(camera));
         Assert.Equal(80f, camera.eulerAngles.x, 0.01f);
         scene.Frame("scroll 0.1");
         Assert.Equal(60f * MathF.Pow(10f, 0.1f), lens.fieldOfView, 0.01f);
