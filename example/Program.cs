@@ -48,6 +48,8 @@ public class Scene
 
     static T Make<T>() where T : Component, new() => new GameObject().AddComponent<T>();
 
+    public static Vector3 Facing(Transform transform) => transform.rotation * new Vector3(0f, 0f, 1f);
+
     public void Call(string method)
     {
         foreach (MonoBehaviour script in scripts)
@@ -73,6 +75,6 @@ public class Scene
         Call("Update");
         Call("LateUpdate");
         Light light = spotLight.GetComponent<Light>();
-        return $"{displayTime.text} | {playButton.GetComponent<TextMeshProUGUI>().text} | moon {moon.transform.position} | spot {spotLight.transform.position} range {light.range:F2} angle {light.spotAngle:F2} facing {spotLight.transform.rotation * new Vector3(0f, 0f, 1f)} | sun {directionalLight.transform.rotation * new Vector3(0f, 0f, 1f)} | camera {mainCamera.transform.position} fov {mainCamera.GetComponent<Camera>().fieldOfView:F2} | earth y {earth.transform.eulerAngles.y:F2}";
+        return $"{displayTime.text} | {playButton.GetComponent<TextMeshProUGUI>().text} | moon {moon.transform.position} | spot {spotLight.transform.position} range {light.range:F2} angle {light.spotAngle:F2} facing {Facing(spotLight.transform)} | sun {Facing(directionalLight.transform)} | camera {mainCamera.transform.position} fov {mainCamera.GetComponent<Camera>().fieldOfView:F2} | earth y {earth.transform.eulerAngles.y:F2}";
     }
 }

@@ -3,6 +3,7 @@ using System.IO;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
+using static Scene;
 
 public class SceneTests
 {
@@ -11,8 +12,6 @@ public class SceneTests
     public SceneTests() => scene.Call("Start");
 
     static void Near(Vector3 expected, Vector3 actual) => Assert.Equal(0f, (expected - actual).magnitude, 0.001f);
-
-    static Vector3 Facing(Transform transform) => transform.rotation * new Vector3(0f, 0f, 1f);
 
     [Fact]
     public void StartListsTheDatesAndShowsTheFirstMinute()
